@@ -6,6 +6,7 @@ using System.Web.Script.Serialization;
 using System.Data;
 using System.Web;
 using System.Collections;
+using System.Configuration;
 using System.Security.Cryptography;
 
 
@@ -83,6 +84,56 @@ namespace ClaimSearchINFO
     {
         public string name { get; set; }
         public string value { get; set; }
+    }
+    public class ClaimdetailAttribute
+    {
+        public string name { get; set; }
+        public string value { get; set; }
+    }
+    public class CoverSetAttribute
+    {
+        public string name { get; set; }
+        public string value { get; set; }
+    }
+    public class RowAttributes
+    {
+        public string name { get; set; }
+        public string value { get; set; }
+    }
+    public class EntityGridRows
+    {
+        public List<RowAttributes> rowAttributes { get; set; }
+    }
+    public class EntityHeads
+    {
+        public string discountAmount { get; set; }
+        public string discountReason { get; set; }
+        public List<EntityGridRows> entityGridRows { get; set; }
+    }
+    public class ListOfCovers
+    {
+        public List<CoverSetAttribute> coverSetAttribute { get; set; }
+        public List<EntityHeads> entityHeads { get; set; }
+    }
+    public class Columns
+    {
+        public string name { get; set; }
+        public string value { get; set; }
+        public List<Requirements> childRows { get; set; }
+    }
+    public class Rows
+    {
+        public List<Columns> columns { get; set; }
+    }
+    public class Requirements
+    {
+        public List<Rows> rows { get; set; }
+    }
+    public class ClaimPayment
+    {
+    }
+    public class ClaimFollowUp
+    {
     }
     public class ClaimDetail
     {
@@ -666,10 +717,10 @@ namespace ClaimSearchINFO
             APIRequest aPI = new APIRequest();
             Searchresponse searchres = new Searchresponse();
 
-            String uri = "https://claims-api.example/BaNCSServicesHL/api/ClaimServices/HealthClaim/13.0/getClaim?claimNumber=" + Uri.EscapeDataString(claimnumber);
+            String uri = ConfigurationManager.AppSettings["ClaimsApiGetClaim"] + Uri.EscapeDataString(claimnumber);
             jsonReq = new JavaScriptSerializer().Serialize(req);
             htParam.Clear();
-            htParam.Add("@RequestUri", HttpContext.Current.Request.Url.ToString());
+            htParam.Add("@RequestUri", WebOperationContext.Current.IncomingRequest.UriTemplateMatch.RequestUri.ToString());
             htParam.Add("@RequestMessage", jsonReq.ToString());
             int ID = dLayer.execute_sprc_with_return("sp_TPA_InsertServiceLog", htParam);
             htParam.Clear();
