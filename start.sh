@@ -3,7 +3,6 @@
 # MariaDB with the log schema, the claims API stand-in, mono-fastcgi-server4 and nginx.
 set -e
 cd "$(dirname "$0")"
-export MONO_IOMAP=all
 
 pkill -f "fastcgi-mono-server4|stubs/claims-api" || true
 nginx -p "$PWD" -c nginx.conf -s quit 2>/dev/null || true
