@@ -15,7 +15,6 @@ dotnet build src -nologo -v quiet
 mkdir -p /tmp/claimsearch
 python3 stubs/claims-api > /tmp/claimsearch/claims-api.log 2>&1 &
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > /tmp/claimsearch/fastcgi.log 2>&1 &
-sleep 1
 nginx -p "$PWD" -c nginx.conf
 
 for i in $(seq 120); do
