@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web.Script.Serialization;
-using System.Data;
-using System.Web;
 using System.Collections;
 using System.Configuration;
-using System.Security.Cryptography;
 
 
 namespace ClaimSearchINFO
@@ -173,9 +170,6 @@ namespace ClaimSearchINFO
         public ClaimSerachResponse searchresponse(string Response)
         {
 
-            DataTable Booktable = new DataTable();
-            Booktable.Columns.Add("Discount");
-            string response = string.Empty;
             getClaimRes resObj = new JavaScriptSerializer { MaxJsonLength = Int32.MaxValue }.
                 Deserialize<getClaimRes>(Response);
             ClaimSerachResponse claimSearch = new ClaimSerachResponse();
@@ -565,8 +559,6 @@ namespace ClaimSearchINFO
                 }
 
                 claimSearch.Response.Add(NewResponse);
-
-                response = new JavaScriptSerializer().Serialize(claimSearch).ToString();
             }
 
             else
@@ -711,7 +703,6 @@ namespace ClaimSearchINFO
             String claimnumber = req.claimNumber.ToString();
             ClaimSerachResponse claimSearchResponse = new ClaimSerachResponse();
             string sResponse = string.Empty;
-            string response = string.Empty;
             DAL dLayer = new DAL();
             Hashtable htParam = new Hashtable();
             APIRequest aPI = new APIRequest();
