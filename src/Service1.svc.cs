@@ -182,14 +182,10 @@ namespace ClaimSearchINFO
             string RequirementType = string.Empty;
             string RequirementTypeTxt = string.Empty;
             string Denial = string.Empty;
-            decimal Entity_DiscountAmount;
-            Entity_DiscountAmount = 0;
-            decimal RowAtt_DiscountAmount;
-            RowAtt_DiscountAmount = 0;
-            decimal RowAtt_DigitaTariff;
-            RowAtt_DigitaTariff = 0;
-            decimal Denial_Reasoon;
-            Denial_Reasoon = 0;
+            decimal Entity_DiscountAmount = 0;
+            decimal RowAtt_DiscountAmount = 0;
+            decimal RowAtt_DigitaTariff = 0;
+            decimal Denial_Reasoon = 0;
             string DocName = string.Empty;
 
             if (resObj.claimDetail.claimNumber != null && resObj.claimDetail.claimNumber != "")
