@@ -179,13 +179,13 @@ namespace ClaimSearchINFO
             claimResponse NewResponse = new claimResponse();
             NewResponse.document = new List<document>();
             string Requirement_Type = string.Empty;
-            string RequirementType = string.Empty;
-            string RequirementTypeTxt = string.Empty;
-            string Denial = string.Empty;
+            string DeductionReason = string.Empty;
+            string DeductionReasonTxt = string.Empty;
+            string RejectedAmountTxt = string.Empty;
             decimal Entity_DiscountAmount = 0;
             decimal RowAtt_DiscountAmount = 0;
-            decimal RowAtt_DigitaTariff = 0;
-            decimal Denial_Reasoon = 0;
+            decimal RowAtt_DigitalTariff = 0;
+            decimal RejectedAmount = 0;
             string DocName = string.Empty;
 
             if (resObj.claimDetail.claimNumber != null && resObj.claimDetail.claimNumber != "")
@@ -234,14 +234,14 @@ namespace ClaimSearchINFO
                             }
                             if (x.name == "Total Rejected Amount")
                             {
-                                Denial = x.value;
-                                if (Denial == null || Denial == "")
+                                RejectedAmountTxt = x.value;
+                                if (RejectedAmountTxt == null || RejectedAmountTxt == "")
                                 {
-                                    Denial_Reasoon = 0;
+                                    RejectedAmount = 0;
                                 }
                                 else
                                 {
-                                    Denial_Reasoon = decimal.Parse(Denial);
+                                    RejectedAmount = decimal.Parse(RejectedAmountTxt);
                                 }
                             }
                             if (x.name == "Total Approved Amount")
@@ -409,7 +409,7 @@ namespace ClaimSearchINFO
                                     if (rowattribute.name == "Digital tariff")
                                     {
 
-                                        RowAtt_DigitaTariff = RowAtt_DigitaTariff + decimal.Parse(rowattribute.value);
+                                        RowAtt_DigitalTariff = RowAtt_DigitalTariff + decimal.Parse(rowattribute.value);
                                     }
                                     if (rowattribute.name == "discountAmount")
                                     {
@@ -431,15 +431,15 @@ namespace ClaimSearchINFO
 
                                     if (rowattribute.name == "Deduction Reason")
                                     {
-                                        if (RequirementType == null)
+                                        if (DeductionReason == null)
                                         {
-                                            RequirementType = rowattribute.value.ToString();
+                                            DeductionReason = rowattribute.value.ToString();
                                         }
                                         else
                                         {
-                                            RequirementTypeTxt = RequirementTypeTxt + "," + rowattribute.value;
+                                            DeductionReasonTxt = DeductionReasonTxt + "," + rowattribute.value;
                                         }
-                                        NewResponse.Deduction_Reason = "," + RequirementTypeTxt + "," + RequirementType;
+                                        NewResponse.Deduction_Reason = "," + DeductionReasonTxt + "," + DeductionReason;
 
                                     }
                                 }
@@ -449,7 +449,7 @@ namespace ClaimSearchINFO
                     }
 
                 }
-                decimal Amount = Denial_Reasoon - (RowAtt_DigitaTariff + Entity_DiscountAmount + RowAtt_DiscountAmount);
+                decimal Amount = RejectedAmount - (RowAtt_DigitalTariff + Entity_DiscountAmount + RowAtt_DiscountAmount);
                 NewResponse.AmountToBePaidByInsured = Amount.ToString();
 
                 if (NewResponse.Raise_Date != null && NewResponse.Raise_Date != "")
@@ -521,11 +521,11 @@ namespace ClaimSearchINFO
                                                                             {
                                                                                 if (z.value == "NR")
                                                                                 {
-                                                                                    document addCode = new document();
-                                                                                    addCode.documentname = DocName;
-                                                                                    addCode.Requirement_Type = Requirement_Type;
-                                                                                    addCode.documentstatus = z.value.ToString();
-                                                                                    NewResponse.document.Add(addCode);
+                                                                                    document addDocument = new document();
+                                                                                    addDocument.documentname = DocName;
+                                                                                    addDocument.Requirement_Type = Requirement_Type;
+                                                                                    addDocument.documentstatus = z.value.ToString();
+                                                                                    NewResponse.document.Add(addDocument);
                                                                                 }
 
 
